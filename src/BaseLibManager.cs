@@ -57,14 +57,13 @@ public static class BaseLibManager {
             return CDKey;
         }
         /// <summary>
-        /// Builds the entrance key from the list's array via ToString, not from the entries'
-        /// contents.
+        /// Builds the entrance key from the entries' entrance keys, in list order.
         /// </summary>
         public static string GetComputerCDKEY(List<Renlaza.LIC.Common.Entities.InfoEntranceKey>entrancekeys, string productversion)
         {
             string CDKey = string.Empty;
 
-            StringBuilder strentrancekey = new StringBuilder(entrancekeys.ToArray().ToString(), 256);
+            StringBuilder strentrancekey = new StringBuilder(string.Concat(entrancekeys.ConvertAll(key => key.EntranceKey)), 256);
             StringBuilder strproductpass = new StringBuilder(Renlaza.LIC.Business.Util.LicensingUtility.GetProductPass(productversion), 256);
             StringBuilder strCDKey = new StringBuilder(CDKey, 256);
 

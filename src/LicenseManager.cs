@@ -19,13 +19,9 @@ namespace Renlaza.LIC.Business.Rules
 			string strCDKey = BaseLibManager.TraditionalGetComputerCDKEY(EntranceKey, productversion ); 
 			return strCDKey;
 		}
-        /// <summary>
-        /// Returns the literal text "null", not a null reference, and never calls the native
-        /// library.
-        /// </summary>
         public string GetCDKey(List<Renlaza.LIC.Common.Entities.InfoEntranceKey> infoentrancekeys, string productversion)
         {
-            return "null";
+            return BaseLibManager.GetComputerCDKEY(infoentrancekeys, productversion);
         }
 
         /// <summary>
