@@ -10,6 +10,8 @@
 #define OUT_MAX 255
 #define REFUSED -1
 
+static const char digits[] = "0123456789ABCDEF";
+
 /* FNV-1a over a string and the NUL after it, so that joined parts can't run into each other. */
 static unsigned long long hash_text(unsigned long long hash, const char *text)
 {
@@ -25,7 +27,6 @@ static unsigned long long hash_text(unsigned long long hash, const char *text)
 /* A machine code from the entrance key, the product pass and this machine's host name. */
 int create_CD_KEY(const char *entrance_key, char *cd_key, const char *product_pass)
 {
-	static const char digits[] = "0123456789ABCDEF";
 	char host[256] = "";
 	unsigned long long hash = 14695981039346656037ULL;
 	int i;
@@ -45,7 +46,6 @@ int create_CD_KEY(const char *entrance_key, char *cd_key, const char *product_pa
 /* Each byte of the text XOR the key's bytes in turn, written as hex. */
 int Cypher(const char *text, const char *key, char *out)
 {
-	static const char digits[] = "0123456789ABCDEF";
 	size_t i, n = strlen(text), k = strlen(key);
 
 	out[0] = '\0';
