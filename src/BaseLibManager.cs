@@ -186,21 +186,21 @@ public static class BaseLibManager {
 		/// </summary>
 		public static string Cypher(string regularstring, string publickey)
 		{
-			StringBuilder str1 = new StringBuilder(regularstring);
-			StringBuilder str2 = new StringBuilder(publickey);
-			StringBuilder str3 = new StringBuilder("", 256);
+			StringBuilder strRegularString = new StringBuilder(regularstring);
+			StringBuilder strPublicKey = new StringBuilder(publickey);
+			StringBuilder strCypheredString = new StringBuilder("", 256);
 
 			try
 			{
 				// The native return code is ignored; only exceptions are handled.
-				Cypher(str1, str2, str3);
+				Cypher(strRegularString, strPublicKey, strCypheredString);
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
 			}
 
-			return str3.ToString();
+			return strCypheredString.ToString();
 		}
 		/// <summary>
 		/// Decrypts with a key; the native return code is ignored and exceptions propagate to the
@@ -208,18 +208,18 @@ public static class BaseLibManager {
 		/// </summary>
 		public static string DeCypher(string CypheredString, string publickey)
 		{
-			StringBuilder strRegularString;
-			StringBuilder strPublicKey;
 			StringBuilder strCypheredString;
+			StringBuilder strPublicKey;
+			StringBuilder strRegularString;
 
-			strRegularString = new StringBuilder(CypheredString);
+			strCypheredString = new StringBuilder(CypheredString);
 			strPublicKey = new StringBuilder(publickey);
 			// Output capacity is 256, the same limit as the encrypt buffer.
-			strCypheredString = new StringBuilder("", 256);
+			strRegularString = new StringBuilder("", 256);
 
-			Decypher(strRegularString, strPublicKey, strCypheredString);
+			Decypher(strCypheredString, strPublicKey, strRegularString);
 
-			return strCypheredString.ToString();
+			return strRegularString.ToString();
 		}
 		#endregion
 	}
