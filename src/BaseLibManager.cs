@@ -155,9 +155,9 @@ public static class BaseLibManager {
 			StringBuilder strOptional = new StringBuilder("", 256);
 			StringBuilder strSerial = new StringBuilder(serial, 256);
 
-			Int32 day, validity, producttype, typeSerial, intNUmber;
+			Int32 day, validity, producttype, typeSerial, number;
 
-			Int32 result = NewCheckLicense(ProductID, strSerial, strentrancekey, out day, out validity, out producttype, out typeSerial, out intNUmber, strOptional, strproductpass);
+			Int32 result = NewCheckLicense(ProductID, strSerial, strentrancekey, out day, out validity, out producttype, out typeSerial, out number, strOptional, strproductpass);
 			// Only a negative result throws, so zero is accepted here, unlike the traditional
 			// check.
 			if (result < 0)
@@ -174,7 +174,7 @@ public static class BaseLibManager {
 			license.Daysofuse = day;
 			license.EntranceKey = strentrancekey.ToString();
 			license.Optionalparameters = strOptional.ToString();
-			license.Number = intNUmber;
+			license.Number = number;
 			return license;
 		}
 		#endregion
