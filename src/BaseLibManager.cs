@@ -53,8 +53,7 @@ public static class BaseLibManager {
                 throw new Util.LicensingException("Cd-KeyGenErrors", 0);
             }
 
-            CDKey = strCDKey.ToString();
-            return CDKey;
+            return strCDKey.ToString();
         }
         /// <summary>
         /// Builds the entrance key from the entries' entrance keys, in list order.
@@ -73,8 +72,7 @@ public static class BaseLibManager {
                 throw new Util.LicensingException("Cd-KeyGenErrors", 0);
             }
 
-            CDKey = strCDKey.ToString();
-            return CDKey;
+            return strCDKey.ToString();
         }
         /// <summary>
         /// Registers a serial against a machine key; a native result of zero or less throws with

@@ -16,8 +16,7 @@ namespace Renlaza.LIC.Business.Rules
         #region traditional metodos
 		public string TraditionalGetCDKey(string EntranceKey, string productversion)
 		{
-			string strCDKey = BaseLibManager.TraditionalGetComputerCDKEY(EntranceKey, productversion ); 
-			return strCDKey;
+			return BaseLibManager.TraditionalGetComputerCDKEY(EntranceKey, productversion);
 		}
         public string GetCDKey(List<Renlaza.LIC.Common.Entities.InfoEntranceKey> infoentrancekeys, string productversion)
         {
